@@ -624,6 +624,7 @@ public class UiController : MonoBehaviour {
 
 	public void Play(){
 
+		PlayerPrefs.SetInt ("currentMap", map);
 		// Scene index is map + 2: 0 gives scene 2, 1 gives 3, 2 gives 4.
 		Application.LoadLevel (map + 2);
 	}
