@@ -109,8 +109,9 @@ public static class Host {
 			for (int i = 0; i < 3; i++) {
 				game.Whales[i] = Add ("Whale" + (i + 1));
 				game.Whales[i].transform.position = new Vector3 (20, i, -1);
-				game.Whales[i].AddComponent<Whale> ().hpBar = Add ("hpBar" + (i + 1), true, game.Whales[i]);
-				game.Whales[i].GetComponent<Whale> ().hpBar.AddComponent<Image> ();
+				Whale whale = game.Whales[i].AddComponent<Whale> ();
+				whale.hpBar = Add ("hpBar" + (i + 1), true, game.Whales[i]);
+				whale.hpBar.AddComponent<Image> ();
 			}
 			GameObject golden = Add ("GoldenWhale");
 			golden.transform.position = new Vector3 (0, 10, -9);
