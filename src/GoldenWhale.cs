@@ -67,8 +67,9 @@ public class GoldenWhale : MonoBehaviour {
 	public void goBack(){
 
 		dest = new Vector3 (0f, 10f, -9f);
-		// After dismissing or watching, the next offer waits 30 seconds; ShowRewardedAd also
-		// starts a 10 second wait, so the shorter one sets seeAd first.
+		// A wait still pending is stopped, so the next offer comes 30 seconds after dismissing;
+		// ShowRewardedAd starts its own 10 second wait after this one.
+		StopAllCoroutines ();
 		StartCoroutine (Wait (30f));
 		seeAd = false;
 	}

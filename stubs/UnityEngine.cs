@@ -98,6 +98,10 @@ namespace UnityEngine {
 			coroutine.Resume ();
 			return coroutine;
 		}
+
+		public void StopAllCoroutines () {
+			Engine.coroutines.RemoveAll (c => c.owner == this);
+		}
 	}
 
 	public class Coroutine {

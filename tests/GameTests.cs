@@ -187,6 +187,11 @@ public class GameTests {
 		Assert.Equal (3.5f, Position ("GoldenWhale").y);
 		Run ("GoldenWhale.goBack", "wait 1");
 		Assert.InRange (Position ("GoldenWhale").y, 4.4f, 4.6f);
+		// The wait that watching started is stopped: the next offer is 30 seconds after dismissing.
+		Run ("wait 28");
+		Assert.Equal (10, Position ("GoldenWhale").y);
+		Run ("wait 2");
+		Assert.True (Position ("GoldenWhale").y < 10);
 	}
 
 	[Fact]
