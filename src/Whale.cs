@@ -41,7 +41,7 @@ public class Whale : MonoBehaviour {
 			if (PlayerPrefs.GetInt("currentGun") == 0)
 				PlayerPrefs.SetInt("currentGun", 1);
 			// Damage is gun × 25 × 1.5^gun: gun 1 deals 37.5, gun 2 deals 112.5.
-			currentHp -= ((int)PlayerPrefs.GetInt("currentGun")*25*Mathf.Pow(1.5f,PlayerPrefs.GetInt("currentGun")));
+			currentHp -= (PlayerPrefs.GetInt("currentGun")*25*Mathf.Pow(1.5f,PlayerPrefs.GetInt("currentGun")));
 			sounds.shootWhale();
 			// Equals currentHp / maxHp as a float, e.g. 175 / 250 = 0.7 of the bar.
 			hpBar.GetComponent<Image>().fillAmount = 1 - ((-currentHp / maxHp) + 1);
