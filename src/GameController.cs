@@ -19,11 +19,11 @@ public class GameController : MonoBehaviour {
 		showAd ();
 	}
 
-	public void RespawnWhale(GameObject x){
+	public void RespawnWhale(GameObject whale){
 
 
 		// Each respawn waits a random 1 to 2 seconds, so whales do not all reappear together.
-		StartCoroutine (respawn(Random.Range (1f, 2f),x));
+		StartCoroutine (respawn(Random.Range (1f, 2f),whale));
 	}
 
 	public IEnumerator respawn(float waitTime,GameObject whale){
@@ -36,15 +36,15 @@ public class GameController : MonoBehaviour {
 		whale.SetActive (true);
 	}
 
-	public void increaseScore(int x){
+	public void increaseScore(int amount){
 
-		score += x;
+		score += amount;
 		ScoreText.text = "Score: " + score;
 	}
 
-	public void increaseMoney(int x){
+	public void increaseMoney(int amount){
 		Debug.Log ("asd");
-		money += x;
+		money += amount;
 		MoneyText.text = "Money: " + money;
 	}
 
